@@ -1,0 +1,102 @@
+using UnityEngine;
+using System; 
+using Boo.Lang; 
+using UnityEngine.UI; 
+using UnityScript.Lang; 
+
+[System.Serializable]
+public class EnemyDamage1 : MonoBehaviour
+{
+	
+	public Transform Alien;
+	public int health;
+	public Transform bigSplash;
+	public AudioClip splashClip;
+	public AudioClip dieClip;
+	public GameObject textObject;
+	
+	public EnemyDamage1()
+	{
+		// Starting health, the same value that removePhysicsForFalling restores after a respawn.
+		health = 15;
+	}
+	
+	public virtual void  Start()
+	{
+		textObject = GameObject.Find("ScoreText"); 
+	}
+	
+	
+	public virtual void  Update()
+	{
+		// Checked every frame, so gravity and the death sound repeat each frame while health stays
+		// at exactly 0.
+		if (health == 0) 
+		{
+			addPhysicsForFalling();
+			playDeathNoise();
+		}
+	}
+	
+	
+	public virtual void  ApplyDamage(int TheDamage)
+	{
+		health -= TheDamage;
+	}
+	
+	
+	public virtual void  addPhysicsForFalling()
+	{
+		gameObject.GetComponent<Rigidbody>().useGravity = true;
+	}
+	
+	
+	public virtual void  removePhysicsForFalling()
+	{
+		gameObject.GetComponent<Rigidbody>().useGravity = false;
+		gameObject.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		gameObject.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
+		health = 15;
+	}
+	
+	/// <summary>
+	/// Landing: splash at the first contact, add points to the on-screen score, move back to the
+	/// spawn point and freeze.
+	/// </summary>
+	public virtual void  OnCollisionEnter(Collision other)
+	{
+		// Contact with another "Alien" gives no splash and no points.
+		if (other.collider.gameObject.tag == "Alien") 
+		{
+			return;
+		}
+		
+		ContactPoint contact = other.contacts[0];
+		AudioSource.PlayClipAtPoint(splashClip, contact.point);
+		
+		// Turns the splash so its up axis follows the surface normal at the hit.
+		Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
+		Instantiate(bigSplash, contact.point, rotation);
+		
+		// The score lives only in the ScoreText label, e.g. "1200" becomes "1700".
+		int ScoreAmount = UnityBuiltins.parseInt((((Text) textObject.GetComponent(typeof(Text)) )).text);
+		(((Text) textObject.GetComponent(typeof(Text)) )).text = "" + ( ScoreAmount + 500);
+		
+		gameObject.transform.position = transform.position = new Vector3(-36.5f, 328.3f, 145.2f);
+		// Clears gravity and motion and sets health back to 15, which stops the Update check from
+		// firing.
+		removePhysicsForFalling();
+	}
+	
+	
+	public virtual void  playDeathNoise()
+	{
+		AudioSource.PlayClipAtPoint(dieClip, gameObject.transform.position, 0.4f);
+	}
+	
+	public virtual void  Main()
+	{
+		GetComponent<AudioSource>().clip = splashClip;
+		GetComponent<AudioSource>().clip = dieClip;
+	}
+}
