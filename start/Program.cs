@@ -43,12 +43,14 @@ public static class Program
 			target.SendMessage(words[2]);
 			Engine.Frame();
 		}
+		else if (words.Length == 2 && words[0] == "click" && target != null)
+			Engine.Click(target);
 		else
 			Engine.Record("cannot act on: " + line);
 		return Report();
 	}
 
-	/// <summary>The loaded scene, its main camera, each active label and what played, was shown or logged since the last report.</summary>
+	/// <summary>The loaded scene, its main camera, each active label, the aliens and what played, was shown or logged since the last report.</summary>
 	static string Report()
 	{
 		StringBuilder report = new StringBuilder($"scene {Engine.loadedScene}\n");
@@ -56,6 +58,8 @@ public static class Program
 			report.Append($"  camera {Camera.main.gameObject.name}\n");
 		foreach (Text label in Engine.Objects().Select(o => o.GetComponent<Text>()).Where(t => t != null))
 			report.Append($"  label {label.gameObject.name}: {label.text}\n");
+		foreach (GameObject alien in Engine.Objects().Where(o => o.tag == "Alien"))
+			report.Append($"  alien {alien.name} at {alien.transform.position}\n");
 		foreach (IGrouping<string, string> same in Engine.record.GroupBy(e => e))
 			report.Append(same.Count() > 1 ? $"  {same.Key} (x{same.Count()})\n" : $"  {same.Key}\n");
 		Engine.record.Clear();
@@ -91,6 +95,46 @@ public static class Program
 		shoot.par = Template("AlienSparks", 0.5f);
 		shoot.par2 = Template("LandDust", 0.5f);
 		shoot.par3 = Template("WaterSpray", 0.5f);
+		GameObject fire = Thing("FireButton", eye + new Vector3(0, -1, -1));
+		fire.AddComponent<AudioSource>();
+		fire.AddComponent<Collider>();
+		ShootFromButton button = fire.AddComponent<ShootFromButton>();
+		button.soundClip = shoot.soundClip;
+		button.myParticles = shoot.myParticles;
+		button.mySmoke = shoot.mySmoke;
+		button.par = shoot.par;
+		button.par2 = shoot.par2;
+		button.par3 = shoot.par3;
+		Transform bigSplash = Template("BigSplash", 1f);
+		Alien<EnemyDamage>("Alien", new Vector3(-36.5f, 328.3f, 145.2f), bigSplash);
+		Alien<EnemyDamage10>("Alien10", new Vector3(-36.5f, 328.3f, 145.2f), bigSplash);
+		GameObject land = Surface("Land", new Vector3(-36.5f, -100, 145.2f));
+		land.AddComponent<AudioSource>();
+		BulletImpact impact = land.AddComponent<BulletImpact>();
+		impact.bulletImpact = Thing("AlienImpact", new Vector3(-36.5f, 0, 145.2f)).AddComponent<ParticleSystem>();
+		impact.bulletImpactSound = Clip("bulletImpact");
+		Surface("Water", new Vector3(-36.5f, -100, -250));
+	}
+
+	/// <summary>An alien at its class's respawn point, still until shot down.</summary>
+	static void Alien<T>(string name, Vector3 point, Transform bigSplash) where T : Component, new()
+	{
+		GameObject alien = Thing(name, point, "Alien");
+		alien.AddComponent<AudioSource>();
+		alien.AddComponent<Rigidbody>();
+		alien.AddComponent<Collider>().radius = 2;
+		dynamic enemy = alien.AddComponent<T>();
+		enemy.bigSplash = bigSplash;
+		enemy.splashClip = Clip("splash");
+		enemy.dieClip = Clip("die");
+	}
+
+	/// <summary>Ground or sea: a large sphere whose top is at height 0.</summary>
+	static GameObject Surface(string name, Vector3 centre)
+	{
+		GameObject surface = Thing(name, centre, name);
+		surface.AddComponent<Collider>().radius = 100;
+		return surface;
 	}
 
 	static void BuildYourScore()

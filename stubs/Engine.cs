@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop and scene loading: the start program registers a builder for each
 // scene name and steps frames; the engine sends the scripts their messages (Main, Start, Update), runs invokes,
-// coroutines and delayed destroys, loads levels at the end of a frame, and keeps a record of what was played,
+// coroutines, the physics step and delayed destroys, loads levels at the end of a frame, and keeps a record of what was played,
 // shown or logged, since no sound card or screen is here.
 using System;
 using System.Collections;
@@ -92,6 +92,7 @@ namespace UnityEngine
 					routines.Remove(waiting);
 					Resume(waiting.owner, waiting.routine);
 				}
+			Physics.Step();
 			foreach (var due in destroys.Where(d => d.at <= time + 1e-6).ToArray())
 			{
 				destroys.Remove(due);
@@ -99,6 +100,15 @@ namespace UnityEngine
 			}
 			if (levelToLoad != null)
 				Load(levelToLoad);
+		}
+
+		/// <summary>A mouse click on the object: the button is held for a frame and the object gets OnMouseDown.</summary>
+		public static void Click(GameObject target)
+		{
+			Input.mouseHeld = true;
+			target.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+			Frame();
+			Input.mouseHeld = false;
 		}
 
 		static MonoBehaviour[] Behaviours() => Objects().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();

@@ -14,6 +14,22 @@ public class GameTests
 		Program.Act("wait 0.1");
 	}
 
+	/// <summary>Starts a round and lets its 3-2-1 intro end, the player camera on the alien ahead.</summary>
+	static void ToRound()
+	{
+		ToMenu();
+		Program.Act("press Menu gotoScene1");
+		Program.Act("wait 3.1");
+	}
+
+	static EnemyDamage AlienAhead() => (EnemyDamage)GameObject.Find("Alien").GetComponent(typeof(EnemyDamage));
+
+	static void AimAt(Vector3 point)
+	{
+		Transform eye = GameObject.Find("FirstPersonCharacter").transform;
+		eye.rotation = Quaternion.LookRotation(point - eye.position);
+	}
+
 	static Text Label(string name) => (Text)GameObject.Find(name).GetComponent(typeof(Text));
 
 	[Fact]
@@ -120,5 +136,84 @@ public class GameTests
 		Program.Act("wait 0.1");
 		Assert.Equal("40", Label("FinalScoreText").text);
 		Assert.Equal("90", Label("HighestScoreText").text);
+	}
+
+	[Fact]
+	public void HoldingFireHitsTheAlienAheadAtTheFireRate()
+	{
+		ToRound();
+		Program.Act("press Gun shootAliens");
+		Program.Act("wait 0.98");
+		int score = int.Parse(Label("ScoreText").text);
+		Assert.InRange(score, 50, 100);
+		Assert.Equal(15 - score / 10, AlienAhead().health);
+		Program.Act("press Gun dontShootAliens");
+		Assert.DoesNotContain("sound shot", Program.Act("wait 1"));
+
+		AimAt(new Vector3(-36.5f, 0, 60));
+		string land = Program.Act("press Gun shootAliens") + Program.Act("press Gun dontShootAliens");
+		AimAt(new Vector3(-36.5f, 0, -200));
+		string water = Program.Act("wait 0.2") + Program.Act("press Gun shootAliens") + Program.Act("press Gun dontShootAliens");
+		Assert.Contains("spawned LandDust", land);
+		Assert.DoesNotContain("spawned WaterSpray", land);
+		Assert.Contains("spawned WaterSpray", water);
+		Assert.Equal(score.ToString(), Label("ScoreText").text);
+	}
+
+	[Fact]
+	public void ClickingTheFireButtonFiresOnceForOnePoint()
+	{
+		ToRound();
+		string click = Program.Act("click FireButton");
+		Assert.Contains("  sound shot\n", click);
+		Assert.Equal("1", Label("ScoreText").text);
+		Assert.Equal(14, AlienAhead().health);
+		Assert.DoesNotContain("sound shot", Program.Act("wait 1"));
+	}
+
+	[Fact]
+	public void ShotDownAlienFallsLandsForPointsAndComesBack()
+	{
+		ToRound();
+		EnemyDamage alien = AlienAhead();
+		Rigidbody body = alien.GetComponent<Rigidbody>();
+		Vector3 point = alien.transform.position;
+		Program.Act("press Gun shootAliens");
+		while (alien.health > 0)
+			Program.Act("wait 0.02");
+		Program.Act("press Gun dontShootAliens");
+		Assert.Equal("150", Label("ScoreText").text);
+		string fall = Program.Act("wait 1");
+		Assert.True(body.useGravity);
+		Assert.Contains("sound die", fall);
+		Assert.True(alien.transform.position.y < point.y - 4);
+		string landing = Program.Act("wait 9");
+		Assert.Contains("sound splash at (-36.5, 0.0, 145.2)", landing);
+		Assert.Contains("spawned BigSplash", landing);
+		Assert.Equal("650", Label("ScoreText").text);
+		Assert.Equal(point.ToString(), alien.transform.position.ToString());
+		Assert.False(body.useGravity);
+		Assert.Equal(Vector3.zero.ToString(), body.velocity.ToString());
+		Assert.Equal(15, alien.health);
+
+		GameObject.Find("Alien10").SendMessage("ApplyDamage", 15, SendMessageOptions.RequireReceiver);
+		Program.Act("wait 10");
+		Assert.Equal("700", Label("ScoreText").text);
+	}
+
+	[Fact]
+	public void ImpactPlaysOnlyForAliens()
+	{
+		ToRound();
+		foreach (string tag in new[] { "Untagged", "Alien" })
+		{
+			GameObject rock = new GameObject("Rock") { tag = tag };
+			rock.transform.position = new Vector3(-36.5f, 3, 145.2f);
+			rock.AddComponent<Collider>();
+			rock.AddComponent<Rigidbody>().useGravity = true;
+			string landing = Program.Act("wait 1");
+			Assert.Equal(tag == "Alien", landing.Contains("sound bulletImpact") && landing.Contains("effect AlienImpact"));
+			Object.Destroy(rock);
+		}
 	}
 }
