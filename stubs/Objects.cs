@@ -50,8 +50,6 @@ namespace UnityEngine
 			Engine.scene.Add(this);
 		}
 
-		public bool activeSelf => active;
-
 		public static GameObject Find(string name) => Engine.Objects().FirstOrDefault(o => o.name == name);
 
 		public T AddComponent<T>() where T : Component, new() => (T)Attach(new T());

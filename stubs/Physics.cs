@@ -76,8 +76,8 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Length; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					bool moving = a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null;
-					if (!moving || (a.transform.position - b.transform.position).magnitude >= a.radius + b.radius)
+					bool hasBody = a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null;
+					if (!hasBody || (a.transform.position - b.transform.position).magnitude >= a.radius + b.radius)
 						continue;
 					now.Add((a, b));
 					if (!touching.Contains((a, b)))
