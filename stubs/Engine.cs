@@ -81,19 +81,19 @@ namespace UnityEngine
 			foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started))
 				Call(behaviour, "Update");
 			foreach (Invocation invocation in invokes.ToArray())
-				if (invokes.Contains(invocation) && invocation.next <= time + 1e-6 && invocation.owner.gameObject.active)
+				if (invokes.Contains(invocation) && Due(invocation.next) && invocation.owner.gameObject.active)
 				{
 					invocation.next += invocation.rate;
 					Call(invocation.owner, invocation.method);
 				}
 			foreach (var waiting in routines.ToArray())
-				if (waiting.at <= time + 1e-6 && waiting.owner.gameObject.active)
+				if (Due(waiting.at) && waiting.owner.gameObject.active)
 				{
 					routines.Remove(waiting);
 					Resume(waiting.owner, waiting.routine);
 				}
 			Physics.Step();
-			foreach (var due in destroys.Where(d => d.at <= time + 1e-6).ToArray())
+			foreach (var due in destroys.Where(d => Due(d.at)).ToArray())
 			{
 				destroys.Remove(due);
 				scene.Remove(due.obj);
@@ -110,6 +110,9 @@ namespace UnityEngine
 			Frame();
 			Input.mouseHeld = false;
 		}
+
+		/// <summary>Whether a time has come, allowing for the rounding of summed frame steps.</summary>
+		static bool Due(double at) => at <= time + 1e-6;
 
 		static MonoBehaviour[] Behaviours() => Objects().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 
