@@ -76,9 +76,9 @@ public static class Program
 
 	static void BuildRound()
 	{
-		Vector3 eye = new Vector3(-36.5f, 1.8f, 0);
+		Vector3 eye = new Vector3(-36.5f, 1.8f, 0), respawn = new Vector3(-36.5f, 328.3f, 145.2f);
 		CameraAt("321Camera", eye, Vector3.forward);
-		CameraAt("FirstPersonCharacter", eye, new Vector3(-36.5f, 328.3f, 145.2f) - eye);
+		CameraAt("FirstPersonCharacter", eye, respawn - eye);
 		Label("ScoreText", "0");
 		Label("SecondsText", "30");
 		Label("BigSecondsText", "3");
@@ -106,8 +106,8 @@ public static class Program
 		button.par2 = shoot.par2;
 		button.par3 = shoot.par3;
 		Transform bigSplash = Template("BigSplash", 1f);
-		Alien<EnemyDamage>("Alien", new Vector3(-36.5f, 328.3f, 145.2f), bigSplash);
-		Alien<EnemyDamage10>("Alien10", new Vector3(-36.5f, 328.3f, 145.2f), bigSplash);
+		Alien<EnemyDamage>("Alien", respawn, bigSplash);
+		Alien<EnemyDamage10>("Alien10", respawn, bigSplash);
 		GameObject land = Surface("Land", new Vector3(-36.5f, -100, 145.2f));
 		land.AddComponent<AudioSource>();
 		BulletImpact impact = land.AddComponent<BulletImpact>();
