@@ -29,9 +29,9 @@ public class EnemyDamage4 : MonoBehaviour
 	
 	public virtual void  Update()
 	{
-		// Checked every frame, so gravity and the death sound repeat each frame while health stays
-		// at exactly 0.
-		if (health == 0) 
+		// Checked every frame: at exactly 0, while not yet falling, gravity comes on and the death
+		// sound plays once.
+		if (health == 0 && !gameObject.GetComponent<Rigidbody>().useGravity) 
 		{
 			addPhysicsForFalling();
 			playDeathNoise();

@@ -31,7 +31,7 @@ public class EnemyDamage8 : MonoBehaviour
         // Only an exact zero counts: with Shoot and ShootFromButton dealing 1 per hit from 15, the
         // value passes through zero, but any other damage amount that steps over it would leave
         // the enemy flying.
-        if (health == 0)
+        if (health == 0 && !this.gameObject.GetComponent<Rigidbody>().useGravity)
         {
             addPhysicsForFalling();
             playDeathNoise();

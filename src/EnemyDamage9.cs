@@ -28,7 +28,7 @@ public class EnemyDamage9 : MonoBehaviour
     public void Update()
     {
         // Falling starts only on an exact zero; health stepping past zero would never trigger it.
-        if (health == 0)
+        if (health == 0 && !this.gameObject.GetComponent<Rigidbody>().useGravity)
         {
             addPhysicsForFalling();
             playDeathNoise();

@@ -178,14 +178,14 @@ public class GameTests
 		EnemyDamage alien = AlienAhead();
 		Rigidbody body = alien.GetComponent<Rigidbody>();
 		Vector3 point = alien.transform.position;
-		Program.Act("press Gun shootAliens");
+		string fall = Program.Act("press Gun shootAliens");
 		while (alien.health > 0)
-			Program.Act("wait 0.02");
-		Program.Act("press Gun dontShootAliens");
+			fall += Program.Act("wait 0.02");
+		fall += Program.Act("press Gun dontShootAliens");
 		Assert.Equal("150", Label("ScoreText").text);
-		string fall = Program.Act("wait 1");
+		fall += Program.Act("wait 1");
 		Assert.True(body.useGravity);
-		Assert.Contains("sound die", fall);
+		Assert.Single(fall.Split('\n'), line => line.Contains("sound die"));
 		Assert.True(alien.transform.position.y < point.y - 4);
 		string landing = Program.Act("wait 9");
 		Assert.Contains("sound splash at (-36.5, 0.0, 145.2)", landing);
