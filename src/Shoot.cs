@@ -43,7 +43,7 @@ public class Shoot : MonoBehaviour
 
     public IEnumerator Start()
     {
-        ((Camera)((Camera)GameObject.Find("FirstPersonCharacter").GetComponent(typeof(Camera)))).enabled = false;
+        ((Camera)GameObject.Find("FirstPersonCharacter").GetComponent(typeof(Camera))).enabled = false;
         BigSecondsText = GameObject.Find("BigSecondsText");
         BigSecondsBacking = GameObject.Find("BigSecondsBacking");
         secondsText = GameObject.Find("SecondsText");
@@ -58,13 +58,12 @@ public class Shoot : MonoBehaviour
 
     public void Update()
     {
-        bool boolean = true;
         ray = Camera.main.ScreenPointToRay(new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0));
         Vector3 forward = this.transform.TransformDirection(Vector3.forward) * 10;
         Debug.DrawRay(this.transform.position, forward, Color.green);
         // Fires at most once per fireRate seconds, e.g. 0.1 gives about ten shots a second while
         // held.
-        if (shooting == boolean && !(Time.time <= nextFire))
+        if (shooting && Time.time > nextFire)
         {
             myParticles.Play();
             mySmoke.Play();
@@ -72,25 +71,24 @@ public class Shoot : MonoBehaviour
             nextFire = Time.time + fireRate;
             // The ray is cast from the centre of the main camera, not from this transform; the
             // green debug line is only a visual aid.
-            bool cond = Physics.Raycast(ray, out hit, 1000);
-            if (cond)
+            if (Physics.Raycast(ray, out hit, 1000))
             {
                 if (hit.transform.gameObject.tag == "Alien")
                 {
-                    Transform particleSpawn = (Transform)Instantiate(this.par, hit.point, Quaternion.LookRotation(hit.normal));
+                    Transform particleSpawn = Instantiate(this.par, hit.point, Quaternion.LookRotation(hit.normal));
                     Destroy(particleSpawn.gameObject, 0.2f);
                     // A hit on an alien adds 10, using the ScoreText label as the score store.
-                    int scoreInt = (int)UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text);
-                    ((Text)this.textObject.GetComponent(typeof(Text))).text = string.Empty + ((int)(scoreInt + 10));
+                    int scoreInt = UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text);
+                    ((Text)this.textObject.GetComponent(typeof(Text))).text = "" + (scoreInt + 10);
                 }
                 if (hit.transform.gameObject.tag == "Land")
                 {
-                    Transform particleSpawn2 = (Transform)Instantiate(this.par2, hit.point, Quaternion.LookRotation(hit.normal));
+                    Transform particleSpawn2 = Instantiate(this.par2, hit.point, Quaternion.LookRotation(hit.normal));
                     Destroy(particleSpawn2.gameObject, 0.2f);
                 }
                 if (hit.transform.gameObject.tag == "Water")
                 {
-                    Transform particleSpawn3 = (Transform)Instantiate(this.par3, hit.point, Quaternion.LookRotation(hit.normal));
+                    Transform particleSpawn3 = Instantiate(this.par3, hit.point, Quaternion.LookRotation(hit.normal));
                     Destroy(particleSpawn3.gameObject, 0.4f);
                 }
                 // Every hit surface gets ApplyDamage; DontRequireReceiver lets land or water with
@@ -105,9 +103,9 @@ public class Shoot : MonoBehaviour
     {
         // Reads the remaining time from SecondsText, so the starting time is whatever that label
         // shows.
-        seconds = (int)UnityBuiltins.parseInt(((Text)this.secondsText.GetComponent(typeof(Text))).text);
+        seconds = UnityBuiltins.parseInt(((Text)this.secondsText.GetComponent(typeof(Text))).text);
         seconds--;
-        ((Text)this.secondsText.GetComponent(typeof(Text))).text = (string)System.Convert.ChangeType(seconds, typeof(string));
+        ((Text)this.secondsText.GetComponent(typeof(Text))).text = seconds.ToString();
         // Chimes on every tick from 5 down to 0.
         if (seconds <= 5)
             GetComponent<AudioSource>().PlayOneShot(smallBell);
@@ -116,14 +114,13 @@ public class Shoot : MonoBehaviour
             CancelInvoke("Countdown");
             // Score is the best score and CurrentScore the last round, both read by scene2;
             // CurrentScore is written either way.
-            bool cond = PlayerPrefs.GetInt("Score") < UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text);
-            if (cond)
+            if (PlayerPrefs.GetInt("Score") < UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text))
             {
-                PlayerPrefs.SetInt("Score", (int)UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text));
-                PlayerPrefs.SetInt("CurrentScore", (int)UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text));
+                PlayerPrefs.SetInt("Score", UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text));
+                PlayerPrefs.SetInt("CurrentScore", UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text));
             }
             else
-                PlayerPrefs.SetInt("CurrentScore", (int)UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text));
+                PlayerPrefs.SetInt("CurrentScore", UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text));
             Application.LoadLevel("scene2");
         }
     }
@@ -133,7 +130,7 @@ public class Shoot : MonoBehaviour
         // seconds2 gets its start value of 3 only in Main, so it must be set before this runs.
         seconds2--;
         GetComponent<AudioSource>().PlayOneShot(smallBell);
-        ((Text)this.BigSecondsText.GetComponent(typeof(Text))).text = (string)System.Convert.ChangeType(seconds2, typeof(string));
+        ((Text)this.BigSecondsText.GetComponent(typeof(Text))).text = seconds2.ToString();
         // At zero the intro camera is removed and the player camera switched on, ending the 3-2-1
         // screen.
         if (seconds2 == 0)
@@ -141,7 +138,7 @@ public class Shoot : MonoBehaviour
             CancelInvoke("BigCountdown");
             ((Text)this.BigSecondsText.GetComponent(typeof(Text))).text = string.Empty;
             BigSecondsBacking.SetActive(false);
-            ((Camera)((Camera)GameObject.Find("FirstPersonCharacter").GetComponent(typeof(Camera)))).enabled = true;
+            ((Camera)GameObject.Find("FirstPersonCharacter").GetComponent(typeof(Camera))).enabled = true;
             Destroy(GameObject.Find("321Camera"));
             GetComponent<AudioSource>().PlayOneShot(largeBell);
         }
