@@ -69,10 +69,10 @@ public class EnemyDamage8 : MonoBehaviour
         Instantiate(this.bigSplash, contact.point, rotation);
         // The score lives only in the ScoreText label, so it is parsed from the text and written
         // back; a label that doesn't parse breaks this count.
-        int scoreInt = (int)UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text);
-        ((Text)this.textObject.GetComponent(typeof(Text))).text = string.Empty + ((int)(scoreInt + 500));
+        int scoreInt = UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text);
+        ((Text)this.textObject.GetComponent(typeof(Text))).text = "" + (scoreInt + 500);
         // Moving it back and clearing physics reuses the same object instead of destroying it.
-        this.gameObject.transform.position = this.transform.position = new Vector3(-89.5f, 160.9f, 95.6f);
+        this.transform.position = new Vector3(-89.5f, 160.9f, 95.6f);
         removePhysicsForFalling();
     }
 

@@ -63,9 +63,9 @@ public class EnemyDamage9 : MonoBehaviour
         Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
         Instantiate(this.bigSplash, contact.point, rotation);
         // Score is read from and written back to the ScoreText label rather than held in a field.
-        int scoreInt = (int)UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text);
-        ((Text)this.textObject.GetComponent(typeof(Text))).text = string.Empty + ((int)(scoreInt + 50));
-        this.gameObject.transform.position = this.transform.position = new Vector3(-36.5f, 328.3f, 145.2f);
+        int scoreInt = UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text);
+        ((Text)this.textObject.GetComponent(typeof(Text))).text = "" + (scoreInt + 50);
+        this.transform.position = new Vector3(-36.5f, 328.3f, 145.2f);
         removePhysicsForFalling();
     }
 

@@ -46,34 +46,32 @@ public class ShootFromButton : MonoBehaviour
 
     public void OnMouseDown()
     {
-        bool cond = Input.GetMouseButton(0);
         // OnMouseDown fires once per press, so this gives one shot per click, limited to once per
         // fireRate.
-        if (cond && !(Time.time <= nextFire))
+        if (Input.GetMouseButton(0) && Time.time > nextFire)
         {
             myParticles.Play();
             mySmoke.Play();
             GetComponent<AudioSource>().PlayOneShot(soundClip);
             nextFire = Time.time + fireRate;
-            bool cond2 = Physics.Raycast(ray, out hit, 1000);
-            if (cond2)
+            if (Physics.Raycast(ray, out hit, 1000))
             {
                 if (hit.transform.gameObject.tag == "Alien")
                 {
-                    Transform particleSpawn = (Transform)Instantiate(this.par, hit.point, Quaternion.LookRotation(hit.normal));
+                    Transform particleSpawn = Instantiate(this.par, hit.point, Quaternion.LookRotation(hit.normal));
                     Destroy(particleSpawn.gameObject, 0.2f);
                     // Adds 1 here, not the 10 used in Shoot.
-                    int scoreInt = (int)UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text);
-                    ((Text)this.textObject.GetComponent(typeof(Text))).text = string.Empty + ((int)(scoreInt + 1));
+                    int scoreInt = UnityBuiltins.parseInt(((Text)this.textObject.GetComponent(typeof(Text))).text);
+                    ((Text)this.textObject.GetComponent(typeof(Text))).text = "" + (scoreInt + 1);
                 }
                 if (hit.transform.gameObject.tag == "Land")
                 {
-                    Transform particleSpawn2 = (Transform)Instantiate(this.par2, hit.point, Quaternion.LookRotation(hit.normal));
+                    Transform particleSpawn2 = Instantiate(this.par2, hit.point, Quaternion.LookRotation(hit.normal));
                     Destroy(particleSpawn2.gameObject, 0.2f);
                 }
                 if (hit.transform.gameObject.tag == "Water")
                 {
-                    Transform particleSpawn3 = (Transform)Instantiate(this.par3, hit.point, Quaternion.LookRotation(hit.normal));
+                    Transform particleSpawn3 = Instantiate(this.par3, hit.point, Quaternion.LookRotation(hit.normal));
                     Destroy(particleSpawn3.gameObject, 0.4f);
                 }
                 // Damage goes to whatever was hit; surfaces with no ApplyDamage ignore it.
