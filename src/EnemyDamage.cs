@@ -79,10 +79,10 @@ public class EnemyDamage : MonoBehaviour
 		Instantiate(bigSplash, contact.point, rotation);
 		
 		// The score lives only in the ScoreText label, e.g. "1200" becomes "1700".
-		int ScoreAmount = UnityBuiltins.parseInt((((Text) textObject.GetComponent(typeof(Text)) )).text);
-		(((Text) textObject.GetComponent(typeof(Text)) )).text = "" + ( ScoreAmount + 500);
+		int ScoreAmount = UnityBuiltins.parseInt(((Text)textObject.GetComponent(typeof(Text))).text);
+		((Text)textObject.GetComponent(typeof(Text))).text = "" + (ScoreAmount + 500);
 				
-		gameObject.transform.position = transform.position = new Vector3(-36.5f, 328.3f, 145.2f);
+		transform.position = new Vector3(-36.5f, 328.3f, 145.2f);
 		
 		
 		// Clears gravity and motion and sets health back to 15, which stops the Update check from

@@ -79,9 +79,9 @@ public class EnemyDamage5 : MonoBehaviour
 		Instantiate(bigSplash, contact.point, rotation);
 		
 		// The score lives only in the ScoreText label, e.g. "1200" becomes "1700".
-		int ScoreAmount = UnityBuiltins.parseInt((((Text) textObject.GetComponent(typeof(Text)) )).text);
-		(((Text) textObject.GetComponent(typeof(Text)) )).text = "" + ( ScoreAmount + 500);
-		gameObject.transform.position = transform.position = new Vector3(53, 114, -19.9f);
+		int ScoreAmount = UnityBuiltins.parseInt(((Text)textObject.GetComponent(typeof(Text))).text);
+		((Text)textObject.GetComponent(typeof(Text))).text = "" + (ScoreAmount + 500);
+		transform.position = new Vector3(53, 114, -19.9f);
 		
 		// Clears gravity and motion and sets health back to 15, which stops the Update check from
 		// firing.

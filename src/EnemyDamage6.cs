@@ -78,10 +78,10 @@ public class EnemyDamage6 : MonoBehaviour
 		Instantiate(bigSplash, contact.point, rotation);
 		
 		// The score lives only in the ScoreText label, e.g. "1200" becomes "1700".
-		int ScoreAmount = UnityBuiltins.parseInt((((Text) textObject.GetComponent(typeof(Text)) )).text);
-		(((Text) textObject.GetComponent(typeof(Text)) )).text = "" + ( ScoreAmount + 500);
+		int ScoreAmount = UnityBuiltins.parseInt(((Text)textObject.GetComponent(typeof(Text))).text);
+		((Text)textObject.GetComponent(typeof(Text))).text = "" + (ScoreAmount + 500);
 		
-		gameObject.transform.position = transform.position = new Vector3(-36.5f, 143, -91);
+		transform.position = new Vector3(-36.5f, 143, -91);
 		
 		// Clears gravity and motion and sets health back to 15, which stops the Update check from
 		// firing.

@@ -19,8 +19,8 @@ public class FinalScore : MonoBehaviour
 		// The best score is kept under "Score", apart from "CurrentScore".
 		int HighestScore = PlayerPrefs.GetInt("Score");
 		
-		(((Text) FinalScoreText.GetComponent(typeof(Text)) )).text = "" + FinalScore;
-		(((Text) HighestScoreText.GetComponent(typeof(Text)) )).text = "" + HighestScore;
+		((Text)FinalScoreText.GetComponent(typeof(Text))).text = "" + FinalScore;
+		((Text)HighestScoreText.GetComponent(typeof(Text))).text = "" + HighestScore;
 		
 	}
 	
