@@ -1,6 +1,5 @@
 using UnityEngine;
 using System; 
-using Boo.Lang; 
 using UnityEngine.UI; 
 using UnityScript.Lang; 
 

@@ -100,11 +100,3 @@ namespace UnityScript.Lang
 		public static int parseInt(string value) => int.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 	}
 }
-
-namespace Boo.Lang
-{
-	// The scripts import this namespace and call nothing of it.
-	internal static class Empty
-	{
-	}
-}
