@@ -8,10 +8,6 @@ public class AutoDestroy : MonoBehaviour
 {
     public float time;
 
-    public AutoDestroy()
-    {
-    }
-
     public void Update()
     {
         time -= Time.deltaTime;

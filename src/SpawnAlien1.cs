@@ -6,10 +6,6 @@ using UnityEngine;
 [System.Serializable]
 public class SpawnAlien1 : MonoBehaviour
 {
-    public SpawnAlien1()
-    {
-    }
-
     public void Start()
     {
     }

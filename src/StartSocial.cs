@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class StartSocial : MonoBehaviour
 {
-    public StartSocial()
-    {
-    }
-
     public void Start()
     {
         Authentication();

@@ -8,10 +8,6 @@ public class YourScoreButtonSlower : MonoBehaviour
 {
     public Transform homeButton;
 
-    public YourScoreButtonSlower()
-    {
-    }
-
     public void Update()
     {
     }
