@@ -25,7 +25,7 @@ public class StartSocial : MonoBehaviour
     public void Authentication()
     {
         // The result comes back later through the callback.
-        Social.localUser.Authenticate(new System.Action<bool>(this.ProcessAuthentication));
+        Social.localUser.Authenticate(ProcessAuthentication);
     }
 
     public void Main()
